@@ -13,10 +13,7 @@ using R2API;
 namespace Hunterness
 {
     [BepInDependency("com.bepis.r2api", BepInDependency.DependencyFlags.HardDependency), BepInPlugin(PluginGUID, PluginName, PluginVersion)]
-    [R2APISubmoduleDependency(new string[]
-    {
-        "LanguageAPI"
-    })]
+    [R2APISubmoduleDependency("LanguageAPI")]
     public class HuntressTweaks : BaseUnityPlugin
     {
         public const string PluginGUID = "VELREZO.VELREZOHuntressTweaks";
