@@ -375,7 +375,7 @@ namespace Hunterness
             {
                 // The bounce multiplier is shown in the text as a percentage increase. With the
                 // default 1.025, the value here is 0.025 and the text reads 2.5%.
-                float num = HuntressTweaks.GlaiveDamageCoefficientMultiplierPerBounce.Value - 1f;
+                float damageIncreasePerBounce = HuntressTweaks.GlaiveDamageCoefficientMultiplierPerBounce.Value - 1f;
                 LanguageAPI.Add("HUNTRESS_SECONDARY_DESCRIPTION", string.Concat(new string[]
                 {
                     "Throw a seeking glaive that bounces up to <style=cIsDamage>",
@@ -383,7 +383,7 @@ namespace Hunterness
                     "</style> times for <style=cIsDamage>",
                     (HuntressTweaks.GlaiveDamageCoefficient.Value * 100f).ToString(),
                     "% damage</style>. Damage increases by <style=cIsDamage>",
-                    Math.Round(decimal.Multiply((decimal)num, new decimal(100)), 1).ToString(),
+                    Math.Round((decimal)damageIncreasePerBounce * 100m, 1).ToString(),
                     "%</style> per bounce."
                 }));
             }
