@@ -249,8 +249,7 @@ namespace Hunterness
                 // The proc coefficient for Arrow Rain lives on the projectile prefab's
                 // ProjectileDotZone, not on the skill state, so it is changed on the prefab
                 // itself.
-                ProjectileDotZone component = Resources.Load<GameObject>("prefabs/projectiles/HuntressArrowRain").GetComponent<ProjectileDotZone>();
-                component.overlapProcCoefficient = HuntressTweaks.ArrowRainProcCoefficient.Value;
+                Resources.Load<GameObject>("prefabs/projectiles/HuntressArrowRain").GetComponent<ProjectileDotZone>().overlapProcCoefficient = HuntressTweaks.ArrowRainProcCoefficient.Value;
                 Resources.Load<SkillDef>("skilldefs/huntressbody/HuntressBodyArrowRain").baseRechargeInterval = HuntressTweaks.ArrowRainCooldown.Value;
                 Resources.Load<SkillDef>("skilldefs/huntressbody/AimArrowSnipe").baseRechargeInterval = HuntressTweaks.BallistaCooldown.Value;
             }
@@ -399,10 +398,9 @@ namespace Hunterness
 
         private void EnableSprintAnyDirection()
         {
-            CharacterBody component = BodyCatalog.FindBodyPrefab("HuntressBody").GetComponent<CharacterBody>();
             // The flag is OR-ed in so the body's other flags are preserved. Because it is set on
             // the prefab, bodies spawned from it afterwards inherit it.
-            component.bodyFlags |= CharacterBody.BodyFlags.SprintAnyDirection;
+            BodyCatalog.FindBodyPrefab("HuntressBody").GetComponent<CharacterBody>().bodyFlags |= CharacterBody.BodyFlags.SprintAnyDirection;
         }
     }
 }
